@@ -150,6 +150,7 @@ public class HomeController : MonoBehaviour {
 
 	void gotoMore(){
 		PlayerPrefs.SetInt ("now_scene", Global.now_scene);
+		Application.LoadLevel ("more");
 		PlayAudio.self.play_click ();
 	}
 

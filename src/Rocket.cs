@@ -95,6 +95,7 @@ public class Rocket : RALRENORMonoBehaviour
             // reading to 0, so speed decays to 0.
             Global.fly_high += dis / 40;
             Global.fly_high_record = Global.fly_high;
+            Global.score = (int)Global.fly_high;
         }
         
         
