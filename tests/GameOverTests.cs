@@ -3,7 +3,7 @@ using Xunit;
 
 public class GameOverTests : Round
 {
-	void round() { play("send home gotoGame;wait 190;send voice getVoice 9000;wait 120;hit bird;wait 125"); }
+	void round() { launch(); play("wait 99;hit bird;wait 125"); }
 
 	static string text(string name) { return obj(name).GetComponent<tk2dTextMesh>().text; }
 
