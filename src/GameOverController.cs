@@ -50,6 +50,8 @@ public class GameOverController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(Input.GetKeyDown (KeyCode.Escape)) {
+			Time.timeScale = 1;
+			Global.game_state = Global.last_game_state;
 			XcodeCall.gameResume();
 			Application.LoadLevel("home");
 		}

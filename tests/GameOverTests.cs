@@ -46,7 +46,10 @@ public class GameOverTests : Round
 		play("wait 2;send gameover gotoHome");
 		Assert.EndsWith("sound click\nXcodeCall.gameResume()\nscene home\nXcodeCall.hideAdmob()\n", printed);
 		Application.LoadLevel("gameover");
-		play("wait 2;key Escape");
+		play("wait 2");
+		Time.timeScale = 0;
+		play("key Escape");
+		Assert.Equal(1, Time.timeScale);
 		Assert.EndsWith("XcodeCall.gameResume()\nscene home\nXcodeCall.hideAdmob()\n", printed);
 		Assert.Equal(4, times("scene home"));
 	}

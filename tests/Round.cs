@@ -18,6 +18,7 @@ public class Round
 		VoiceConrtoller.voice_data = 0;
 		Global.fly_high_record = 0;
 		Global.score = 0;
+		Time.timeScale = 1;
 		Input.acceleration = new Vector3(0, 0, 0);
 		Console.SetOut(output);
 		Program.start();
